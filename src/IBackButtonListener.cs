@@ -1,0 +1,4 @@
+public interface IBackButtonListener
+{
+	void OnBackButtonClicked();
+}
