@@ -13,6 +13,7 @@ public static class Program
 			_TEMP_Progress.progress.currentLevel = int.Parse(args[0]);
 		}
 		MenuScene.CreatePersistentElements();
+		Application.LoadLevel("menu");
 		Menu menu = MenuScene.Load(null);
 		Print("menu started", menu);
 
@@ -26,6 +27,7 @@ public static class Program
 			Print("level info played", menu);
 		}
 
+		Application.LoadLevel("menu");
 		menu = MenuScene.Load(menu);
 		Print("menu loaded from the level", menu);
 	}
