@@ -216,13 +216,13 @@ public class LevelSpawns
 					array[i] = new LevelSpawnSegment();
 				}
 				List<GridPoint> list = new List<GridPoint>(100);
+				LevelBaseSettings levelBaseSettings2 = ((!(levelBaseSettings == null)) ? levelBaseSettings : _settings);
 				for (int j = 0; j < _segments.Length; j++)
 				{
 					foreach (int indice in _segments[j].indices)
 					{
-						// Points are decoded with the new width and height, so this assumes those
-						// match the grid the indices were stored under.
-						list.Add(GridUtils.IndexToPoint(_settings.width, _settings.height, indice));
+						// Points are decoded with the width and height the indices were stored under.
+						list.Add(GridUtils.IndexToPoint(levelBaseSettings2.width, levelBaseSettings2.height, indice));
 					}
 				}
 				_segments = array;

@@ -39,6 +39,10 @@ public class LevelSpawnsTests
 		Assert.Equal(2, _spawns.segmentCount);
 		Assert.Equal(new List<int> { 42 }, _spawns.SegmentIndices(0));
 		Assert.Equal(new List<int> { 55 }, _spawns.SegmentIndices(1));
+
+		_spawns.settings = new LevelBaseSettings { segments = 2, segmentWidth = 10, height = 12, scale = 2 };
+		Assert.Empty(_spawns.SegmentIndices(0));
+		Assert.Equal(new List<int> { 32 }, _spawns.SegmentIndices(1));
 	}
 
 	[Fact]
