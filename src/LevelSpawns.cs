@@ -32,9 +32,9 @@ public class LevelSpawns
 		/// </summary>
 		public LevelSpawnSegment(BinaryReader reader)
 		{
-			int num = reader.ReadUInt16();
-			indices = new List<int>(num);
-			for (int i = 0; i < num; i++)
+			int count = reader.ReadUInt16();
+			indices = new List<int>(count);
+			for (int i = 0; i < count; i++)
 			{
 				indices.Add(reader.ReadUInt16());
 			}
@@ -68,12 +68,12 @@ public class LevelSpawns
 
 		public void RemoveIndex(int ind)
 		{
-			int num = indices.IndexOf(ind);
-			if (num < 0)
+			int position = indices.IndexOf(ind);
+			if (position < 0)
 			{
 				return;
 			}
-			indices.RemoveAt(num);
+			indices.RemoveAt(position);
 		}
 
 		/// <summary>
@@ -82,40 +82,40 @@ public class LevelSpawns
 		/// </summary>
 		public float[] FiringPointWeights(FiringPoint f)
 		{
-			List<float> list = new List<float>(indices.Count);
-			foreach (int indice in indices)
+			List<float> weights = new List<float>(indices.Count);
+			foreach (int index in indices)
 			{
-				GridPoint gridPoint = GridUtils.IndexToPoint(f.width, f.height, indice);
+				GridPoint gridPoint = GridUtils.IndexToPoint(f.width, f.height, index);
 				float val = 0f;
 				for (int i = 0; i < 3; i++)
 				{
-					int num = GridUtils.PointToIndex(f.width, f.height, gridPoint);
-					if (num >= 0)
+					int pointIndex = GridUtils.PointToIndex(f.width, f.height, gridPoint);
+					if (pointIndex >= 0)
 					{
-						val = Mathf.Max(val, f.leastBounceWeights[num]);
+						val = Mathf.Max(val, f.leastBounceWeights[pointIndex]);
 						// y only advances while the index is valid, so after one off-grid point
 						// the remaining passes retest that same point.
 						gridPoint.y++;
 					}
 				}
-				list.Add(val);
+				weights.Add(val);
 			}
-			return list.ToArray();
+			return weights.ToArray();
 		}
 
 		public void Draw(int w, int h, int s)
 		{
 			Color color = Gizmos.color;
-			float num = 0.5f * (float)s;
+			float radius = 0.5f * (float)s;
 			for (int i = 0; i < indices.Count; i++)
 			{
-				Vector3 vector = GridUtils.PositionAtIndex(w, h, indices[i], s);
+				Vector3 position = GridUtils.PositionAtIndex(w, h, indices[i], s);
 				color.a = 1f;
 				Gizmos.color = color;
-				Gizmos.DrawWireSphere(vector, num);
+				Gizmos.DrawWireSphere(position, radius);
 				color.a = 0.25f;
 				Gizmos.color = color;
-				Gizmos.DrawSphere(vector, num);
+				Gizmos.DrawSphere(position, radius);
 			}
 		}
 
@@ -126,8 +126,8 @@ public class LevelSpawns
 			{
 				// Markers sit half a cell below the cell centre. With scale 2, that is 1 unit
 				// down.
-				Vector3 vector = GridUtils.PositionAtIndex(w, h, indices[i], s) - new Vector3(0f, 0.5f * (float)s, 0f);
-				markers.Add((SpawnMarker)UnityEngine.Object.Instantiate(m, vector, Quaternion.identity));
+				Vector3 position = GridUtils.PositionAtIndex(w, h, indices[i], s) - new Vector3(0f, 0.5f * (float)s, 0f);
+				markers.Add((SpawnMarker)UnityEngine.Object.Instantiate(m, position, Quaternion.identity));
 			}
 		}
 
@@ -177,12 +177,12 @@ public class LevelSpawns
 	{
 		get
 		{
-			int num = 0;
+			int count = 0;
 			for (int i = 0; i < _segments.Length; i++)
 			{
-				num += _segments[i].indices.Count;
+				count += _segments[i].indices.Count;
 			}
-			return num;
+			return count;
 		}
 	}
 
@@ -200,37 +200,37 @@ public class LevelSpawns
 			{
 				return;
 			}
-			LevelBaseSettings levelBaseSettings = _settings;
+			LevelBaseSettings oldSettings = _settings;
 			_settings = value;
 			// With no previous settings the old segment count and width read as 0, so the first
 			// real assignment always rebuilds.
-			int num = ((!(levelBaseSettings == null)) ? levelBaseSettings.segments : 0);
-			int num2 = ((!(levelBaseSettings == null)) ? levelBaseSettings.segmentWidth : 0);
-			if (num != _settings.segments || num2 != _settings.segmentWidth)
+			int oldSegments = ((!(oldSettings == null)) ? oldSettings.segments : 0);
+			int oldSegmentWidth = ((!(oldSettings == null)) ? oldSettings.segmentWidth : 0);
+			if (oldSegments != _settings.segments || oldSegmentWidth != _settings.segmentWidth)
 			{
 				// When the segment count or width changes, every existing spawn is converted to a
 				// point and re-added. Each one then lands in the segment its x now maps to.
-				LevelSpawnSegment[] array = new LevelSpawnSegment[settings.segments];
-				for (int i = 0; i < array.Length; i++)
+				LevelSpawnSegment[] segments = new LevelSpawnSegment[settings.segments];
+				for (int i = 0; i < segments.Length; i++)
 				{
-					array[i] = new LevelSpawnSegment();
+					segments[i] = new LevelSpawnSegment();
 				}
-				List<GridPoint> list = new List<GridPoint>(100);
-				LevelBaseSettings levelBaseSettings2 = ((!(levelBaseSettings == null)) ? levelBaseSettings : _settings);
+				List<GridPoint> points = new List<GridPoint>(100);
+				LevelBaseSettings storedSettings = ((!(oldSettings == null)) ? oldSettings : _settings);
 				for (int j = 0; j < _segments.Length; j++)
 				{
-					foreach (int indice in _segments[j].indices)
+					foreach (int index in _segments[j].indices)
 					{
 						// Points are decoded with the width and height the indices were stored under.
-						list.Add(GridUtils.IndexToPoint(levelBaseSettings2.width, levelBaseSettings2.height, indice));
+						points.Add(GridUtils.IndexToPoint(storedSettings.width, storedSettings.height, index));
 					}
 				}
-				_segments = array;
-				for (int k = 0; k < list.Count; k++)
+				_segments = segments;
+				for (int k = 0; k < points.Count; k++)
 				{
 					// Spawns whose x falls past the last new segment are dropped silently by the
 					// indexer.
-					this[list[k]] = true;
+					this[points[k]] = true;
 				}
 			}
 		}
@@ -357,13 +357,13 @@ public class LevelSpawns
 		}
 		int width = selectedArea.width;
 		int height = selectedArea.height;
-		bool[,] array = new bool[width, height];
+		bool[,] buffer = new bool[width, height];
 		for (int i = 0; i < width; i++)
 		{
 			for (int j = 0; j < height; j++)
 			{
 				GridPoint p = new GridPoint(selectedArea.start.x + i, selectedArea.start.y + j);
-				array[i, j] = this[p];
+				buffer[i, j] = this[p];
 				if (!dupe)
 				{
 					this[p] = false;
@@ -375,7 +375,7 @@ public class LevelSpawns
 			for (int l = 0; l < height; l++)
 			{
 				// Target cells outside every segment are dropped.
-				this[new GridPoint(newArea.start.x + k, newArea.start.y + l)] = array[k, l];
+				this[new GridPoint(newArea.start.x + k, newArea.start.y + l)] = buffer[k, l];
 			}
 		}
 	}
@@ -431,8 +431,8 @@ public class LevelSpawns
 	{
 		// The new segment count comes from s, so it must equal the old count minus the removed
 		// sections, or the array overflows or is left with null slots.
-		LevelSpawnSegment[] array = new LevelSpawnSegment[s.segments];
-		int num = 0;
+		LevelSpawnSegment[] segments = new LevelSpawnSegment[s.segments];
+		int kept = 0;
 		for (int i = 0; i < _segments.Length; i++)
 		{
 			if (Array.IndexOf(sections, i) >= 0)
@@ -440,30 +440,30 @@ public class LevelSpawns
 				continue;
 			}
 			LevelSpawnSegment levelSpawnSegment = _segments[i];
-			array[num] = levelSpawnSegment;
-			int num2 = (i - num) * s.segmentWidth;
+			segments[kept] = levelSpawnSegment;
+			int shift = (i - kept) * s.segmentWidth;
 			for (int j = 0; j < levelSpawnSegment.indices.Count; j++)
 			{
 				// Decodes with the old grid size and re-encodes with the new one, because the
 				// width changes.
 				GridPoint gridPoint = GridUtils.IndexToPoint(_settings.width, _settings.height, levelSpawnSegment.indices[j]);
-				gridPoint.x -= num2;
+				gridPoint.x -= shift;
 				levelSpawnSegment.indices[j] = GridUtils.PointToIndex(s.width, s.height, gridPoint);
 			}
-			num++;
+			kept++;
 		}
 		_settings = s;
-		_segments = array;
+		_segments = segments;
 	}
 
 	protected LevelSpawnSegment GetSegmentAtPoint(GridPoint p)
 	{
 		// Negative x divides toward zero, so x from -1 to -(segmentWidth-1) maps to segment 0.
-		int num = p.x / _settings.segmentWidth;
-		if (num >= _segments.Length)
+		int segment = p.x / _settings.segmentWidth;
+		if (segment >= _segments.Length)
 		{
 			return null;
 		}
-		return _segments[num];
+		return _segments[segment];
 	}
 }
