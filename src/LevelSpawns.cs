@@ -106,7 +106,7 @@ public class LevelSpawns
 		public void Draw(int w, int h, int s)
 		{
 			Color color = Gizmos.color;
-			float radius = 0.5f * (float)s;
+			float radius = 0.5f * s;
 			for (int i = 0; i < indices.Count; i++)
 			{
 				Vector3 position = GridUtils.PositionAtIndex(w, h, indices[i], s);
@@ -126,8 +126,8 @@ public class LevelSpawns
 			{
 				// Markers sit half a cell below the cell centre. With scale 2, that is 1 unit
 				// down.
-				Vector3 position = GridUtils.PositionAtIndex(w, h, indices[i], s) - new Vector3(0f, 0.5f * (float)s, 0f);
-				markers.Add((SpawnMarker)UnityEngine.Object.Instantiate(m, position, Quaternion.identity));
+				Vector3 position = GridUtils.PositionAtIndex(w, h, indices[i], s) - new Vector3(0f, 0.5f * s, 0f);
+				markers.Add(UnityEngine.Object.Instantiate(m, position, Quaternion.identity));
 			}
 		}
 
@@ -204,8 +204,8 @@ public class LevelSpawns
 			_settings = value;
 			// With no previous settings the old segment count and width read as 0, so the first
 			// real assignment always rebuilds.
-			int oldSegments = ((!(oldSettings == null)) ? oldSettings.segments : 0);
-			int oldSegmentWidth = ((!(oldSettings == null)) ? oldSettings.segmentWidth : 0);
+			int oldSegments = (oldSettings != null) ? oldSettings.segments : 0;
+			int oldSegmentWidth = (oldSettings != null) ? oldSettings.segmentWidth : 0;
 			if (oldSegments != _settings.segments || oldSegmentWidth != _settings.segmentWidth)
 			{
 				// When the segment count or width changes, every existing spawn is converted to a
@@ -216,7 +216,7 @@ public class LevelSpawns
 					segments[i] = new LevelSpawnSegment();
 				}
 				List<GridPoint> points = new List<GridPoint>(100);
-				LevelBaseSettings storedSettings = ((!(oldSettings == null)) ? oldSettings : _settings);
+				LevelBaseSettings storedSettings = (oldSettings != null) ? oldSettings : _settings;
 				for (int j = 0; j < _segments.Length; j++)
 				{
 					foreach (int index in _segments[j].indices)
@@ -355,12 +355,10 @@ public class LevelSpawns
 		{
 			return;
 		}
-		int width = selectedArea.width;
-		int height = selectedArea.height;
-		bool[,] buffer = new bool[width, height];
-		for (int i = 0; i < width; i++)
+		bool[,] buffer = new bool[selectedArea.width, selectedArea.height];
+		for (int i = 0; i < selectedArea.width; i++)
 		{
-			for (int j = 0; j < height; j++)
+			for (int j = 0; j < selectedArea.height; j++)
 			{
 				GridPoint p = new GridPoint(selectedArea.start.x + i, selectedArea.start.y + j);
 				buffer[i, j] = this[p];
@@ -370,9 +368,9 @@ public class LevelSpawns
 				}
 			}
 		}
-		for (int k = 0; k < width; k++)
+		for (int k = 0; k < selectedArea.width; k++)
 		{
-			for (int l = 0; l < height; l++)
+			for (int l = 0; l < selectedArea.height; l++)
 			{
 				// Target cells outside every segment are dropped.
 				this[new GridPoint(newArea.start.x + k, newArea.start.y + l)] = buffer[k, l];
@@ -415,7 +413,7 @@ public class LevelSpawns
 		// Settings are looked up by name, so the named settings asset must exist when loading.
 		_settings = LevelBaseSettings.LoadSettings(reader.ReadString());
 		drawColor = SerializationUtils.DeserializeColor(reader);
-		_segments = new LevelSpawnSegment[(int) reader.ReadByte()];
+		_segments = new LevelSpawnSegment[reader.ReadByte()];
 		for (int i = 0; i < _segments.Length; i++)
 		{
 			_segments[i] = new LevelSpawnSegment(reader);
